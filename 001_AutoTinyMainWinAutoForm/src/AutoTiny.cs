@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using TinyEngine;
+using EventHandler = System.EventHandler;
 
 namespace AutoTiny.Main.WinAutoForm
 {
@@ -347,7 +348,7 @@ namespace AutoTiny.Main.WinAutoForm
                     row.Height = dgvActionRowHeight;
 
                     var imageCell = new DataGridViewImageCell();
-                    // Src is stored with a leading backslash, e.g. "\IMAGE_0.jpg", so it is
+                    // Src is stored with a leading slash, e.g. "/IMAGE_0.jpg", so it is
                     // appended straight to the case folder path.
                     Image image = System.Drawing.Image.FromFile(filePath + ele.Attribute("Src").Value);
                     // The bitmap is copied and the loaded image disposed so the file is not held
@@ -428,8 +429,8 @@ namespace AutoTiny.Main.WinAutoForm
                 {
                     // The same relative name goes into Src and into the save path, so loading
                     // rebuilds the path the same way. Step 0 is written as IMAGE_0.jpg and
-                    // referenced as "\IMAGE_0.jpg".
-                    var imagePath = string.Format(@"\IMAGE_{0}.jpg", i);
+                    // referenced as "/IMAGE_0.jpg".
+                    var imagePath = string.Format(@"/IMAGE_{0}.jpg", i);
                     XElement item = new XElement("Action",
                                new XAttribute("Order", List[i].Order),
                                new XAttribute("Operation", List[i].Operation),
@@ -543,7 +544,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -558,7 +559,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -588,7 +589,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             // When an image was captured, it becomes the target and Content is "NULL". Otherwise
             // Content is the picked centre as "X/Y", e.g. "640/360". The other mouse handlers
@@ -606,7 +607,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -621,7 +622,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -636,7 +637,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -651,7 +652,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -666,7 +667,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((dynamic)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico"
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -677,7 +678,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((dynamic)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"\images\keyboard.ico",
+                Src = Environment.CurrentDirectory + @"/images/keyboard.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "可编辑"
             };
@@ -692,7 +693,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((dynamic)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"\images\keyboard.ico",
+                Src = Environment.CurrentDirectory + @"/images/keyboard.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = HotKeyForm.Content
             };
@@ -706,7 +707,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((dynamic)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"\images\mouse.ico",
+                Src = Environment.CurrentDirectory + @"/images/mouse.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "-2000"
             };
@@ -901,7 +902,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((dynamic)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"\images\phone1.ico",
+                Src = Environment.CurrentDirectory + @"/images/phone1.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "可编辑"
             };
@@ -1024,7 +1025,7 @@ namespace AutoTiny.Main.WinAutoForm
                 ScreenShot = new ScreenShoot();
                 ScreenShot.ShowDialog();
                 var image = new DataGridViewImageCell();
-                image.Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(Environment.CurrentDirectory + @"\images\mouse.ico") : MouseLayout.image;
+                image.Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(Environment.CurrentDirectory + @"/images/mouse.ico") : MouseLayout.image;
                 var content = new DataGridViewTextBoxCell();
                 content.Value = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
                 // New cell objects replace the image and content cells, using the same content

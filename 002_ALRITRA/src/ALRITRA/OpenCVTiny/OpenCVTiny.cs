@@ -19,9 +19,9 @@ namespace ALRITRA.OpenCVTiny
         public static System.Drawing.Point FindPicPosition(string bigPic, string smallPic)
         {
             //大图  
-            String Image1Path = System.Environment.CurrentDirectory + "\\"+"a1"+".jpg";
+            String Image1Path = System.Environment.CurrentDirectory + "/"+"a1"+".jpg";
             //小图  
-            String Image2Path = System.Environment.CurrentDirectory + "\\" + "a2" +  ".jpg";
+            String Image2Path = System.Environment.CurrentDirectory + "/" + "a2" +  ".jpg";
             // Stays (0,0) when nothing matches, which is also what a real centre at the origin
             // would return.
             System.Drawing.Point point=new System.Drawing.Point();
@@ -76,9 +76,9 @@ namespace ALRITRA.OpenCVTiny
         }
         public static void Test(string bigPic, string smallPic)
         {
-            string Image1Path = System.Environment.CurrentDirectory + "\\" + "big" + ".jpg";
+            string Image1Path = System.Environment.CurrentDirectory + "/" + "big" + ".jpg";
             //小图  
-            string Image2Path = System.Environment.CurrentDirectory + "\\" + "small" + ".jpg";
+            string Image2Path = System.Environment.CurrentDirectory + "/" + "small" + ".jpg";
             Bitmap src1 = new Bitmap(Image1Path);
             Bitmap src2 = new Bitmap(Image2Path);
             System.Drawing.Point point = new System.Drawing.Point();
@@ -220,11 +220,11 @@ namespace ALRITRA.OpenCVTiny
             Image img = null;
             try
             {
-                // The capture is written on the device first, then copied to C:/temp, which must
-                // already exist.
+                // The capture is written on the device first, then copied to the system temp
+                // folder.
                 AtCommand.ADB("shell screencap -p /sdcard/screenshot.png");
-                AtCommand.ADB("pull /sdcard/screenshot.png C:/temp");
-                fs = new FileStream("C:\\temp\\screenshot.png", FileMode.Open);
+                AtCommand.ADB("pull /sdcard/screenshot.png " + Path.GetTempPath());
+                fs = new FileStream(Path.Combine(Path.GetTempPath(), "screenshot.png"), FileMode.Open);
                 byte[] bytes = new byte[fs.Length];
                 // The file is copied into memory so Image.FromStream does not depend on the file
                 // stream, which is closed below; GDI+ needs its source stream kept open for the
