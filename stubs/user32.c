@@ -216,6 +216,8 @@ int PostMessage(void *hwnd, int msg, long wparam, long lparam)
 static struct { Window hwnd; int id, keycode, vk, mods; unsigned mask; } hotkeys[MAX_HOTKEYS];
 static int hotkey_count;
 static Display *hk_dpy;
+static pthread_t hk_thread;
+static volatile int hk_running;
 static pthread_mutex_t hk_lock = PTHREAD_MUTEX_INITIALIZER;
 static const unsigned ignored_masks[] = { 0, LockMask, Mod2Mask, LockMask | Mod2Mask };
 
@@ -224,7 +226,7 @@ static int ignore_error(Display *d, XErrorEvent *e) { return 0; }
 static void *hotkey_loop(void *arg)
 {
     Atom post = XInternAtom(hk_dpy, "_SWF_PostMessageAtom", False);
-    for (;;) {
+    while (hk_running) {
         pthread_mutex_lock(&hk_lock);
         while (XPending(hk_dpy)) {
             XEvent ev;
@@ -261,10 +263,9 @@ int RegisterHotKey(void *hwnd, int id, unsigned mods, unsigned vk)
         {1, Mod1Mask}, {2, ControlMask}, {4, ShiftMask}, {8, Mod4Mask} };
     display();
     pthread_mutex_lock(&hk_lock);
-    if (!hk_dpy) {
-        pthread_t thread;
-        hk_dpy = XOpenDisplay(NULL);
-        pthread_create(&thread, NULL, hotkey_loop, NULL);
+    if (!hk_dpy && (hk_dpy = XOpenDisplay(NULL))) {
+        hk_running = 1;
+        pthread_create(&hk_thread, NULL, hotkey_loop, NULL);
     }
     int ok = hotkey_count < MAX_HOTKEYS && hk_dpy && vk_to_keysym(vk) != NoSymbol;
     if (ok) {
@@ -295,4 +296,12 @@ int UnregisterHotKey(void *hwnd, int id)
     }
     pthread_mutex_unlock(&hk_lock);
     return found;
+}
+
+/* The hotkey thread stops before the process tears Xlib down. */
+__attribute__((destructor)) static void stop_hotkeys(void)
+{
+    if (!hk_running) return;
+    hk_running = 0;
+    pthread_join(hk_thread, NULL);
 }

@@ -445,6 +445,7 @@ namespace AutoTiny.Main.WinAutoForm
             // dgvFileList
             // 
             this.dgvFileList.AllowUserToAddRows = false;
+            this.dgvFileList.AllowUserToDeleteRows = false;
             this.dgvFileList.AllowUserToOrderColumns = true;
             this.dgvFileList.AllowUserToResizeRows = false;
             this.dgvFileList.BackgroundColor = System.Drawing.Color.White;
@@ -472,6 +473,7 @@ namespace AutoTiny.Main.WinAutoForm
             this.dgvFileList.TabIndex = 36;
             this.dgvFileList.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvFileList_CellClick);
             this.dgvFileList.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dgvFileList_UserDeletingRow);
+            this.dgvFileList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvFileList_KeyDown);
             // 
             // colTestCase
             // 

@@ -443,7 +443,7 @@ namespace AutoTiny.Main.WinAutoForm
                     doc.Root.Add(item);
                     // Pic comes from the grid's image cell. Rows loaded from disk hold in-memory
                     // copies, so the files deleted above are not read here.
-                    List[i].Pic.Save(filePath + imagePath);
+                    List[i].Pic.Save(filePath + imagePath, System.Drawing.Imaging.ImageFormat.Png);
                 }
                 doc.Save(filePath + "//TinyCode.xml");
                 MessageBox.Show("保存成功");
@@ -489,6 +489,16 @@ namespace AutoTiny.Main.WinAutoForm
             {
                 e.Cancel = true;
             }
+        }
+
+        private void dgvFileList_KeyDown(object sender, KeyEventArgs e)
+        {
+            // Mono's grid removes a row on Del without raising UserDeletingRow, so the grid's own
+            // deletion is off and Del asks through that handler here.
+            if (e.KeyCode != Keys.Delete || dgvFileList.SelectedRows.Count == 0) return;
+            var args = new DataGridViewRowCancelEventArgs(dgvFileList.SelectedRows[0]);
+            dgvFileList_UserDeletingRow(dgvFileList, args);
+            if (!args.Cancel) dgvFileList.Rows.Remove(args.Row);
         }
 
         public void dgvActionFactoryAdd(TinyAction tiny)
@@ -1028,10 +1038,10 @@ namespace AutoTiny.Main.WinAutoForm
                 image.Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(Environment.CurrentDirectory + @"/images/mouse.ico") : MouseLayout.image;
                 var content = new DataGridViewTextBoxCell();
                 content.Value = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
-                // New cell objects replace the image and content cells, using the same content
-                // rule as adding a mouse step.
-                dgvActionFactory.Rows[e.RowIndex].Cells[0] = image;
-                dgvActionFactory.Rows[e.RowIndex].Cells[3] = content;
+                // The new values replace those of the image and content cells, using the same
+                // content rule as adding a mouse step.
+                dgvActionFactory.Rows[e.RowIndex].Cells[0].Value = image.Value;
+                dgvActionFactory.Rows[e.RowIndex].Cells[3].Value = content.Value;
             }
         }
 

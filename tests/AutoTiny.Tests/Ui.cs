@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -53,8 +54,16 @@ namespace AutoTinyTests
         public static void WithDialog(Action act, Func<Form, bool> match, Action<Form> onShown)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            DateTime giveUp = DateTime.Now.AddSeconds(30);
             timer.Tick += (s, e) =>
             {
+                if (DateTime.Now > giveUp)
+                {
+                    // Unblocks the test when the dialog never shows or something else opened.
+                    timer.Stop();
+                    foreach (Form modal in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) modal.Close();
+                    return;
+                }
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
                 if (form == null) return;
                 timer.Stop();
@@ -62,6 +71,23 @@ namespace AutoTinyTests
             };
             timer.Start();
             try { act(); } finally { timer.Dispose(); }
+        }
+
+        /// <summary>
+        /// Shows form modal and runs one step a tick, then closes it. Command keys such as Tab reach
+        /// ProcessCmdKey only in a real message loop, which Mono's Application.DoEvents is not.
+        /// </summary>
+        public static void RunModal(Form form, IList<Action> steps)
+        {
+            int next = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 400 };
+            timer.Tick += (s, e) =>
+            {
+                if (next < steps.Count) steps[next++]();
+                else form.Close();
+            };
+            timer.Start();
+            try { form.ShowDialog(); } finally { timer.Dispose(); }
         }
 
         public static bool IsMessageBox(Form f) { return f.GetType().Name == "MessageBoxForm"; }
@@ -83,6 +109,17 @@ namespace AutoTinyTests
             Desktop.MouseEvent(p.X, p.Y, Desktop.MOUSEEVENTF_LEFTDOWN, Desktop.MOUSEEVENTF_LEFTUP);
         }
 
+        /// <summary>Shows a form at a fixed place on the screen.</summary>
+        public static T Show<T>(T form, Point location) where T : Form
+        {
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = location;
+            form.Show();
+            Pump(() => form.Visible);
+            Settle(500);
+            return form;
+        }
+
         public static MainForm StartMain()
         {
             var form = new MainForm();
@@ -92,10 +129,10 @@ namespace AutoTinyTests
             return form;
         }
 
-        /// <summary>Closes the main window and drops the static handlers it added, as a process exit would.</summary>
-        public static void Close(MainForm form)
+        /// <summary>Closes every open window and drops the static handlers the main window added, as a process exit would.</summary>
+        public static void CloseAll()
         {
-            form.Close();
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
             typeof(TinyEngine.TinyEngine).GetField("LogChanged", Any).SetValue(null, null);
             typeof(AutoTiny.Main.WinAutoForm.DLink).GetField("MobileActionChanged", Any).SetValue(null, null);
             MainForm.isDgvAdd = true;
@@ -125,11 +162,7 @@ namespace AutoTinyTests
         /// <summary>Shows a borderless window holding picture at a fixed place on the screen.</summary>
         public static Form ShowPicture(Bitmap picture, Point location)
         {
-            var form = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Location = location, ClientSize = picture.Size, BackgroundImage = picture, ShowInTaskbar = false };
-            form.Show();
-            Pump(() => form.Visible);
-            Settle(500);
-            return form;
+            return Show(new Form { FormBorderStyle = FormBorderStyle.None, ClientSize = picture.Size, BackgroundImage = picture, ShowInTaskbar = false }, location);
         }
 
         /// <summary>Points the adb stand-in at a fresh log; returns the log's path.</summary>
@@ -138,6 +171,11 @@ namespace AutoTinyTests
             string dir = Path.Combine(Path.GetTempPath(), "adb-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("ADB_STUB_DIR", dir);
             return Path.Combine(dir, "adb.log");
+        }
+
+        public static TinyEngine.TinyAction Step(string operation, string type, string content)
+        {
+            return new TinyEngine.TinyAction { Operation = operation, Type = type, Content = content, Src = Environment.CurrentDirectory + "/images/mouse.ico" };
         }
 
         public static string ReadAll(string path)
