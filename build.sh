@@ -7,12 +7,12 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 cd "$ROOT"
 
 missing=()
-for pkg in mono-complete xvfb libgtk-3-0 gcc libx11-dev libxtst-dev fonts-wqy-zenhei; do
+for pkg in mono-complete xvfb xauth libgtk-3-0 gcc libx11-dev libxtst-dev fonts-wqy-zenhei; do
     dpkg -s "$pkg" >/dev/null 2>&1 || missing+=("$pkg")
 done
 if [ ${#missing[@]} -gt 0 ]; then
     apt-get update -qq
-    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends "${missing[@]}"
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}"
 fi
 
 mkdir -p stubs/bin

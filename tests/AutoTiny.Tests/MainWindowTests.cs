@@ -48,7 +48,7 @@ namespace AutoTinyTests
         {
             Directory.CreateDirectory("Root/ListedCase");
             var form = Ui.StartMain();
-            Assert.Equal(new[] { "新建文件", "新建目录", "-", "关机" }, Texts(Ui.Get<ToolStripMenuItem>(form, "tsmlCmd")));
+            Assert.Equal(new[] { "新建文件", "新建目录", "-", "列出文件" }, Texts(Ui.Get<ToolStripMenuItem>(form, "tsmlCmd")));
             Assert.Equal(new[] { "字符", "返回", "主页", "-", "截屏" }, Texts(Ui.Get<ToolStripMenuItem>(form, "tsmlMobile")));
             Assert.Contains("ListedCase", Ui.Get<DataGridView>(form, "dgvFileList").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
             Ui.Press(Keys.ControlKey, Keys.Home);
@@ -92,7 +92,7 @@ namespace AutoTinyTests
             Assert.Equal(new[]
             {
                 "鼠标|滚轮|-2000", "系统|延迟|1", "系统|定时|10:10:10", "键盘|字符|可编辑", "手机|字符|可编辑", "键盘|模拟|Ctrl+Shift+A",
-                "命令|新建文件|echo AutoTiny> AutoTiny.txt", "命令|新建目录|mkdir AutoTinyDir", "命令|关机|shutdown -s -t 60",
+                "命令|新建文件|echo AutoTiny> AutoTiny.txt", "命令|新建目录|mkdir AutoTinyDir", "命令|列出文件|dir",
                 "手机|返回|shell input keyevent 4", "手机|主页|shell input keyevent 3", "手机|截屏|shell screencap -p /sdcard/screenshot.png"
             }, Enumerable.Range(0, form.dgvActionFactory.RowCount).Select(i => Row(form, i)));
             form.dgvActionFactory.SelectAll();
