@@ -84,10 +84,11 @@ namespace AutoTinyTests
         [Fact]
         public void NoteTiny_TabTurnsThroughFiveThemes_AndCtrlWheelChangesTheFont()
         {
-            var note = new NoteTiny { StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) };
+            var note = new NoteTiny("note one") { StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) };
             var box = note.Controls.OfType<TextBox>().Single();
             var themes = new List<Color>();
             float size = 0;
+            Size boxSize = Size.Empty;
             var steps = new List<Action> { () => Ui.ClickAt(box.PointToScreen(new Point(80, 80))) };
             for (int i = 0; i < 5; i++) steps.Add(() => { themes.Add(box.BackColor); Ui.Press(Keys.Tab); });
             steps.Add(() =>
@@ -95,14 +96,15 @@ namespace AutoTinyTests
                 themes.Add(box.BackColor);
                 size = box.Font.Size;
                 Desktop.KeyEvent((byte)Keys.ControlKey, false);
-                Desktop.MouseWheel(120);
+                for (int i = 0; i < 3; i++) Desktop.MouseWheel(120);
             });
-            steps.Add(() => Desktop.KeyEvent((byte)Keys.ControlKey, true));
+            steps.Add(() => { Desktop.KeyEvent((byte)Keys.ControlKey, true); boxSize = box.Size; });
             Ui.RunModal(note, steps);
             Assert.Equal(5, themes.Take(5).Distinct().Count());
             Assert.Equal(themes[0], themes[5]);
-            Assert.Equal("", box.Text);
-            Assert.Equal(size + 1, box.Font.Size);
+            Assert.Equal("note one", box.Text);
+            Assert.Equal(size + 3, box.Font.Size);
+            Assert.Equal(note.ClientSize, boxSize);
         }
 
         [Fact]
@@ -110,14 +112,22 @@ namespace AutoTinyTests
         {
             var code = Ui.Show(new CodeTiny(), new Point(0, 0));
             var split = code.Controls.OfType<SplitContainer>().Single();
+            Assert.InRange(split.Panel1.Width - split.Panel2.Width, -8, 8);
             var left = (RichTextBox)split.Panel1.Controls[0];
             var right = (RichTextBox)split.Panel2.Controls[0];
-            ToolStripItemCollection items = code.Controls.OfType<ToolStrip>().Single().Items;
+            ToolStripItemCollection items = code.Controls.OfType<ToolStrip>().First().Items;
+            ToolStripItem status = code.Controls.OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()).Last();
+            Action<string> shown = text =>
+            {
+                Ui.Settle();
+                Assert.StartsWith(text, status.Text);
+                Assert.True(status.Placement == ToolStripItemPlacement.Main && status.Visible && status.Width > 0, status.Placement + " " + status.Bounds);
+            };
 
             left.Text = "a\nb\nc";
             right.Text = "a\nx\nc";
             items[0].PerformClick();
-            Assert.Equal("共1行不同", items[3].Text);
+            shown("共1行不同");
             left.Select(2, 1);
             Assert.Equal(Color.Red.ToArgb(), left.SelectionColor.ToArgb());
             left.Select(0, 1);
@@ -130,9 +140,10 @@ namespace AutoTinyTests
             left.Text = "<a><b/></a>";
             items[2].PerformClick();
             Assert.Equal("<a>\n  <b />\n</a>", left.Text.Replace("\r", ""));
+            shown("XML格式化完成");
             left.Text = "{\"a\":";
             items[1].PerformClick();
-            Assert.StartsWith("JSON格式错误", items[3].Text);
+            shown("JSON格式错误");
             Assert.Equal("{\"a\":", left.Text);
         }
     }

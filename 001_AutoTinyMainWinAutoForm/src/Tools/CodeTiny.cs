@@ -14,22 +14,25 @@ namespace CodeForm
     {
         private readonly RichTextBox rtbLeft = new RichTextBox { Dock = DockStyle.Fill };
         private readonly RichTextBox rtbRight = new RichTextBox { Dock = DockStyle.Fill };
-        private readonly ToolStripLabel lblStatus = new ToolStripLabel();
+        private readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
 
         public CodeTiny()
         {
             Text = "CodeTiny";
             ClientSize = new Size(900, 600);
-            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 445 };
+            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(rtbLeft);
             split.Panel2.Controls.Add(rtbRight);
             ToolStrip toolStrip = new ToolStrip();
             toolStrip.Items.Add("对比", null, btnCompare_Click);
             toolStrip.Items.Add("JSON格式化", null, (s, e) => Format("JSON", text => JToken.Parse(text).ToString(Formatting.Indented)));
             toolStrip.Items.Add("XML格式化", null, (s, e) => Format("XML", text => XDocument.Parse(text).ToString()));
-            toolStrip.Items.Add(lblStatus);
+            StatusStrip statusStrip = new StatusStrip();
+            statusStrip.Items.Add(lblStatus);
             Controls.Add(split);
             Controls.Add(toolStrip);
+            Controls.Add(statusStrip);
+            split.SplitterDistance = 445;
         }
 
         private void btnCompare_Click(object sender, EventArgs e)

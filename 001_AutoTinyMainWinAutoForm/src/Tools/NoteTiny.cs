@@ -58,6 +58,8 @@ namespace Tools
             if (ModifierKeys != Keys.Control) return;
             float size = Math.Max(6F, txtNote.Font.Size + (e.Delta > 0 ? 1 : -1));
             txtNote.Font = new Font(txtNote.Font.FontFamily, size);
+            // Mono 换字体后会把多行文本框的高度缩成一行，重新布局让它仍然充满窗口
+            PerformLayout();
         }
     }
 }
