@@ -7,7 +7,7 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 cd "$ROOT"
 
 missing=()
-for pkg in mono-complete xvfb xauth libgtk-3-0 gcc libx11-dev libxtst-dev fonts-wqy-zenhei; do
+for pkg in mono-complete xvfb xauth openbox libgtk-3-0 gcc libx11-dev libxtst-dev fonts-wqy-zenhei; do
     dpkg -s "$pkg" >/dev/null 2>&1 || missing+=("$pkg")
 done
 if [ ${#missing[@]} -gt 0 ]; then
