@@ -127,10 +127,9 @@ namespace AutoTiny.Main.WinAutoForm
         protected override void WndProc(ref Message m)
         {
             const int WM_HOTKEY = 0x0312;
-            // While the region picker is visible, every message to this form returns here without
-            // reaching base.WndProc. Hotkeys therefore cannot start another capture or a run while
-            // a picker is open.
-            if (ScreenShot != null && ScreenShot.Visible) return;
+            // While the region picker is visible, messages get only the default processing here.
+            // Hotkeys therefore cannot start another capture or a run while a picker is open.
+            if (ScreenShot != null && ScreenShot.Visible) { base.WndProc(ref m); return; }
             switch (m.Msg)
             {
                 case WM_HOTKEY:
@@ -305,9 +304,9 @@ namespace AutoTiny.Main.WinAutoForm
                     string Coperation = dgvActionFactory.SelectedRows[i].Cells["colCoperation"].Value.ToString();
                     string Type = dgvActionFactory.SelectedRows[i].Cells["colType"].Value.ToString();
                     string Content = dgvActionFactory.SelectedRows[i].Cells["colContent"].Value == null ? "NULL" : dgvActionFactory.SelectedRows[i].Cells["colContent"].Value.ToString();
-                    // Here Desc, Loop and ErrorLoop have no fallback. A null cell or a non-numeric
-                    // count throws.
-                    string Desc = dgvActionFactory.SelectedRows[i].Cells["colDesc"].Value.ToString();
+                    // Here Loop and ErrorLoop have no fallback. A null cell or a non-numeric count
+                    // throws.
+                    string Desc = dgvActionFactory.SelectedRows[i].Cells["colDesc"].Value == null ? "NULL" : dgvActionFactory.SelectedRows[i].Cells["colDesc"].Value.ToString();
                     Bitmap bitmap = (Bitmap)dgvActionFactory.SelectedRows[i].Cells["Image"].Value;
                     int loop = int.Parse(dgvActionFactory.SelectedRows[i].Cells["colLoop"].Value.ToString());
                     int errorLoop = int.Parse(dgvActionFactory.SelectedRows[i].Cells["colErrorLoop"].Value.ToString());
@@ -416,6 +415,7 @@ namespace AutoTiny.Main.WinAutoForm
             filePath = rootPath + dgvFileList.SelectedRows[0].Cells[0].Value?.ToString();
             try
             {
+                LoadData(true);
                 //先清空文件夹
                 DirectoryInfo dir = new DirectoryInfo(filePath);
                 FileInfo[] files = dir.GetFiles();
@@ -423,7 +423,6 @@ namespace AutoTiny.Main.WinAutoForm
                 {
                     file.Delete();
                 }
-                LoadData(true);
                 XDocument doc = new XDocument(new XElement("TinyCode"));
                 for (int i = 0; i < List.Count; i++)
                 {
@@ -745,10 +744,10 @@ namespace AutoTiny.Main.WinAutoForm
                 if (SelectedRows.Count > 0)
                 {
                     int currentRowIndex = this.dgvActionFactory.SelectedRows[0].Index;
-                    if (currentRowIndex > 0)
+                    // Same steps and bound check as tlsStepUp_Click: a block starting at row 0
+                    // stays where it is.
+                    if (currentRowIndex - SelectedRows.Count >= 0)
                     {
-                        // Same steps as tlsStepUp_Click but without its bound check. A block
-                        // starting at row 0 gives index -1, which lands in the catch below.
                         DataGridViewRow dr = this.dgvActionFactory.Rows[currentRowIndex - SelectedRows.Count];
                         this.dgvActionFactory.Rows.RemoveAt(currentRowIndex - SelectedRows.Count);
                         this.dgvActionFactory.Rows.Insert(currentRowIndex, dr);
@@ -1019,7 +1018,8 @@ namespace AutoTiny.Main.WinAutoForm
                 LineAlignment = StringAlignment.Center
             };
             Rectangle rectangle = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, dataGridView.RowHeadersWidth, e.RowBounds.Height);
-            e.Graphics.DrawString(rowIdx, new Font("Consola", 9), SystemBrushes.ControlText, rectangle, stringFormat);
+            using (Font font = new Font("Consola", 9))
+                e.Graphics.DrawString(rowIdx, font, SystemBrushes.ControlText, rectangle, stringFormat);
         }
 
         private void dgvActionFactory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -1169,9 +1169,8 @@ namespace AutoTiny.Main.WinAutoForm
             {
                 var SelectedRows = this.dgvActionFactory.SelectedRows;
                 // Rows are collected first because removing a row changes SelectedRows while it is
-                // being read. This reuses selectAction, so it replaces any rows held for a pending
-                // paste.
-                selectAction = new DataGridViewRow[SelectedRows.Count];
+                // being read. The local array leaves the rows held for a pending paste alone.
+                var selectAction = new DataGridViewRow[SelectedRows.Count];
                 for (int i = 0; i < SelectedRows.Count; i++)
                 {
                     selectAction[i] = this.dgvActionFactory.Rows[SelectedRows[i].Index];

@@ -102,6 +102,9 @@ namespace AutoTinyTests
                 Assert.Equal(12, MainForm.List.Count);
                 Assert.All(MainForm.List, a => Assert.Equal("1|1|", a.Loop + "|" + a.ErrorLoop + "|" + a.Desc));
             }
+            form.dgvActionFactory.Rows[0].Cells["colDesc"].Value = null;
+            Ui.Call(form, "LoadData", false);
+            Assert.Equal("NULL", MainForm.List.Single(a => a.Order == 1).Desc);
         }
 
         [Fact]
@@ -165,6 +168,9 @@ namespace AutoTinyTests
             form.dgvActionFactory.Rows.Clear();
             Ui.Call(form, "dgvFileList_CellClick", files, new DataGridViewCellEventArgs(0, index));
             Assert.Equal("系统|延迟|3", Row(form, 1));
+            form.dgvActionFactory.Rows[1].Cells["colLoop"].Value = "x";
+            Ui.WithDialog(() => Ui.Click(form, "tsmlSave"), Ui.IsMessageBox, Ui.Confirm);
+            Assert.True(File.Exists(dir + "/TinyCode.xml") && File.Exists(dir + "/IMAGE_1.jpg"));
 
             Ui.ClickAt(files.PointToScreen(files.GetCellDisplayRectangle(0, index, false).Location + new Size(20, 5)));
             Ui.Pump(() => files.SelectedRows.Count == 1 && files.SelectedRows[0].Index == index);

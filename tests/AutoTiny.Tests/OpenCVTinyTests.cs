@@ -20,19 +20,20 @@ namespace AutoTinyTests
         }
 
         [Fact]
-        public void FindPicPosition_FindsA2InsideA1_AndAnswersOriginWhenAbsent()
+        public void FindPicPosition_FindsTheSmallPictureInsideTheBig_AndAnswersOriginWhenAbsent()
         {
-            // Written as PNG under the .jpg names: once libgdiplus is loaded in a process, as it is
+            // Written as PNG under .jpg names: once libgdiplus is loaded in a process, as it is
             // here, OpenCV's JPEG decoding clashes with its libjpeg and reads nothing.
+            string bigPic = Path.Combine(Path.GetTempPath(), "screen.jpg");
             using (Bitmap big = Ui.Noise(400, 300, 1))
             {
-                big.Save("a1.jpg", ImageFormat.Png);
+                big.Save(bigPic, ImageFormat.Png);
                 using (Bitmap small = big.Clone(new Rectangle(120, 80, 60, 40), big.PixelFormat))
-                    small.Save("a2.jpg", ImageFormat.Png);
-                Assert.Equal(new Point(150, 100), OpenCVTiny.FindPicPosition("a1.jpg", "a2.jpg"));
+                    small.Save("part.jpg", ImageFormat.Png);
+                Assert.Equal(new Point(150, 100), OpenCVTiny.FindPicPosition(bigPic, "part.jpg"));
                 using (Bitmap other = Ui.Noise(60, 40, 2))
-                    other.Save("a2.jpg", ImageFormat.Png);
-                Assert.Equal(Point.Empty, OpenCVTiny.FindPicPosition("a1.jpg", "a2.jpg"));
+                    other.Save("part.jpg", ImageFormat.Png);
+                Assert.Equal(Point.Empty, OpenCVTiny.FindPicPosition(bigPic, "part.jpg"));
             }
         }
 

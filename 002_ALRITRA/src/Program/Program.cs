@@ -14,10 +14,9 @@ namespace Program
     {
         static void Main(string[] args)
         {
-            // FindWindows returns a list; indexing the first entry throws if no window with that
-            // title is open.
+            // FindWindows returns a list; with no window of that title open nothing is closed.
             List<int> a = Desktop.FindWindows("NoteTiny");
-            Desktop.CloseWindow(a[0]);
+            if (a.Count > 0) Desktop.CloseWindow(a[0]);
             // Keeps the console open until Enter is pressed.
             Console.ReadLine();
         }

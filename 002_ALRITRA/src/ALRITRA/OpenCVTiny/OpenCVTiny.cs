@@ -19,17 +19,15 @@ namespace ALRITRA.OpenCVTiny
         public static System.Drawing.Point FindPicPosition(string bigPic, string smallPic)
         {
             //大图  
-            String Image1Path = System.Environment.CurrentDirectory + "/"+"a1"+".jpg";
+            String Image1Path = Path.Combine(System.Environment.CurrentDirectory, bigPic);
             //小图  
-            String Image2Path = System.Environment.CurrentDirectory + "/" + "a2" +  ".jpg";
+            String Image2Path = Path.Combine(System.Environment.CurrentDirectory, smallPic);
             // Stays (0,0) when nothing matches, which is also what a real centre at the origin
             // would return.
             System.Drawing.Point point=new System.Drawing.Point();
 //Load images  
            using (Mat srcMat = new Mat(Image1Path, ImreadModes.Color))
             {
-                // The bigPic and smallPic arguments are not read; the paths above are fixed files
-                // in the working directory.
                 using (Mat tplMat = new Mat(Image2Path, ImreadModes.Color))
                 {
                     //创建比较图像结果矩阵，CV_32FC1格式  
@@ -68,6 +66,7 @@ namespace ALRITRA.OpenCVTiny
                             }
                             break;
                         }
+                        SourceImageGray.Dispose(); ObjectImageGray.Dispose();
                     }
                 }
             }
@@ -76,9 +75,9 @@ namespace ALRITRA.OpenCVTiny
         }
         public static void Test(string bigPic, string smallPic)
         {
-            string Image1Path = System.Environment.CurrentDirectory + "/" + "big" + ".jpg";
+            string Image1Path = Path.Combine(System.Environment.CurrentDirectory, bigPic);
             //小图  
-            string Image2Path = System.Environment.CurrentDirectory + "/" + "small" + ".jpg";
+            string Image2Path = Path.Combine(System.Environment.CurrentDirectory, smallPic);
             Bitmap src1 = new Bitmap(Image1Path);
             Bitmap src2 = new Bitmap(Image2Path);
             System.Drawing.Point point = new System.Drawing.Point();
@@ -165,7 +164,9 @@ namespace ALRITRA.OpenCVTiny
                             }
                             break;
                         }
+                        SourceImageGray.Dispose(); ObjectImageGray.Dispose();
                     }
+            image.Dispose(); src1.Dispose(); src2.Dispose(); mat1.Dispose(); mat2.Dispose();
             return point;
         }
         public static System.Drawing.Point FindMobilePic(Bitmap small)
@@ -209,7 +210,9 @@ namespace ALRITRA.OpenCVTiny
                             }
                             break;
                         }
+                        SourceImageGray.Dispose(); ObjectImageGray.Dispose();
                     }
+            image.Dispose(); src1.Dispose(); src2.Dispose(); mat1.Dispose(); mat2.Dispose();
 
             return point;
         }
@@ -240,10 +243,9 @@ namespace ALRITRA.OpenCVTiny
                 {
                     fs.Close();
                 }
-                if (ms != null)
+                // The memory stream stays open under a returned image, whose source it is.
+                if (ms != null && img == null)
                 {
-                    // Closing the memory stream here leaves the returned image without its source
-                    // stream, which can make later use of it fail.
                     ms.Close();
                 }
             }
