@@ -56,8 +56,8 @@ namespace AutoTiny.Main.WinAutoForm
             this.tsmlCodeTiny = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmlNoteTiny = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmlHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.社区ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.动作库ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.动作库ToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmlAboutMe = new System.Windows.Forms.ToolStripMenuItem();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
@@ -71,11 +71,11 @@ namespace AutoTiny.Main.WinAutoForm
             this.tlsStepDown = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tlsStepCopy = new System.Windows.Forms.ToolStripButton();
-            this.tlsDelectStep = new System.Windows.Forms.ToolStripButton();
+            this.tlsDeleteStep = new System.Windows.Forms.ToolStripButton();
             this.tlsAddStatus = new System.Windows.Forms.ToolStripButton();
             this.dgvActionFactory = new System.Windows.Forms.DataGridView();
             this.Image = new System.Windows.Forms.DataGridViewImageColumn();
-            this.colCoperation = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colOperation = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colType = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colContent = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colLoop = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -119,8 +119,8 @@ namespace AutoTiny.Main.WinAutoForm
             this.tsmlPhone,
             this.小工具ToolStripMenuItem,
             this.tsmlHelp,
+            this.社区ToolStripMenuItem,
             this.动作库ToolStripMenuItem,
-            this.动作库ToolStripMenuItem1,
             this.tsmlAboutMe});
             this.menuStrip1.Location = new System.Drawing.Point(0, 1);
             this.menuStrip1.Name = "menuStrip1";
@@ -385,26 +385,26 @@ namespace AutoTiny.Main.WinAutoForm
             this.tsmlHelp.Text = "帮助";
             this.tsmlHelp.Click += new System.EventHandler(this.tsmlHelp_Click);
             // 
+            // 社区ToolStripMenuItem
+            // 
+            this.社区ToolStripMenuItem.Name = "社区ToolStripMenuItem";
+            this.社区ToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
+            this.社区ToolStripMenuItem.Text = "社区";
+            this.社区ToolStripMenuItem.Visible = false;
+            // 
             // 动作库ToolStripMenuItem
             // 
             this.动作库ToolStripMenuItem.Name = "动作库ToolStripMenuItem";
-            this.动作库ToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
-            this.动作库ToolStripMenuItem.Text = "社区";
+            this.动作库ToolStripMenuItem.Size = new System.Drawing.Size(56, 21);
+            this.动作库ToolStripMenuItem.Text = "动作库";
             this.动作库ToolStripMenuItem.Visible = false;
-            // 
-            // 动作库ToolStripMenuItem1
-            // 
-            this.动作库ToolStripMenuItem1.Name = "动作库ToolStripMenuItem1";
-            this.动作库ToolStripMenuItem1.Size = new System.Drawing.Size(56, 21);
-            this.动作库ToolStripMenuItem1.Text = "动作库";
-            this.动作库ToolStripMenuItem1.Visible = false;
             // 
             // tsmlAboutMe
             // 
             this.tsmlAboutMe.Name = "tsmlAboutMe";
             this.tsmlAboutMe.Size = new System.Drawing.Size(44, 21);
             this.tsmlAboutMe.Text = "赞助";
-            this.tsmlAboutMe.Click += new System.EventHandler(this.颜色ToolStripMenuItem_Click);
+            this.tsmlAboutMe.Click += new System.EventHandler(this.tsmlAboutMe_Click);
             // 
             // toolStrip1
             // 
@@ -492,7 +492,7 @@ namespace AutoTiny.Main.WinAutoForm
             this.tlsStepDown,
             this.toolStripSeparator1,
             this.tlsStepCopy,
-            this.tlsDelectStep,
+            this.tlsDeleteStep,
             this.tlsAddStatus});
             this.toolStrip2.Location = new System.Drawing.Point(181, 27);
             this.toolStrip2.Name = "toolStrip2";
@@ -536,15 +536,15 @@ namespace AutoTiny.Main.WinAutoForm
             this.tlsStepCopy.Text = "复制";
             this.tlsStepCopy.Click += new System.EventHandler(this.tlsStepCopy_Click);
             // 
-            // tlsDelectStep
+            // tlsDeleteStep
             // 
-            this.tlsDelectStep.AutoToolTip = false;
-            this.tlsDelectStep.Image = ((System.Drawing.Image)(resources.GetObject("tlsDelectStep.Image")));
-            this.tlsDelectStep.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tlsDelectStep.Name = "tlsDelectStep";
-            this.tlsDelectStep.Size = new System.Drawing.Size(56, 24);
-            this.tlsDelectStep.Text = "删除";
-            this.tlsDelectStep.Click += new System.EventHandler(this.tlsDelectStep_Click);
+            this.tlsDeleteStep.AutoToolTip = false;
+            this.tlsDeleteStep.Image = ((System.Drawing.Image)(resources.GetObject("tlsDeleteStep.Image")));
+            this.tlsDeleteStep.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tlsDeleteStep.Name = "tlsDeleteStep";
+            this.tlsDeleteStep.Size = new System.Drawing.Size(56, 24);
+            this.tlsDeleteStep.Text = "删除";
+            this.tlsDeleteStep.Click += new System.EventHandler(this.tlsDeleteStep_Click);
             // 
             // tlsAddStatus
             // 
@@ -565,7 +565,7 @@ namespace AutoTiny.Main.WinAutoForm
             this.dgvActionFactory.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvActionFactory.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Image,
-            this.colCoperation,
+            this.colOperation,
             this.colType,
             this.colContent,
             this.colLoop,
@@ -595,12 +595,12 @@ namespace AutoTiny.Main.WinAutoForm
             this.Image.Name = "Image";
             this.Image.ReadOnly = true;
             // 
-            // colCoperation
+            // colOperation
             // 
-            this.colCoperation.HeaderText = "操作";
-            this.colCoperation.Name = "colCoperation";
-            this.colCoperation.ReadOnly = true;
-            this.colCoperation.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.colOperation.HeaderText = "操作";
+            this.colOperation.Name = "colOperation";
+            this.colOperation.ReadOnly = true;
+            this.colOperation.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // colType
             // 
@@ -737,9 +737,9 @@ namespace AutoTiny.Main.WinAutoForm
         private System.Windows.Forms.ToolStripButton tlsStepDown;
         private System.Windows.Forms.ToolStripButton tlsStepCopy;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem 社区ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 动作库ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem 动作库ToolStripMenuItem1;
-        private System.Windows.Forms.ToolStripButton tlsDelectStep;
+        private System.Windows.Forms.ToolStripButton tlsDeleteStep;
         private System.Windows.Forms.ToolStripButton tlsAddStatus;
         private System.Windows.Forms.ToolStripMenuItem tsmlAboutMe;
         private System.Windows.Forms.ToolStripMenuItem tlsmVerticalPhone;
@@ -747,7 +747,7 @@ namespace AutoTiny.Main.WinAutoForm
         private System.Windows.Forms.Splitter splitter2;
         private System.Windows.Forms.RichTextBox rtbLog;
         private System.Windows.Forms.DataGridViewImageColumn Image;
-        private System.Windows.Forms.DataGridViewTextBoxColumn colCoperation;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colOperation;
         private System.Windows.Forms.DataGridViewTextBoxColumn colType;
         private System.Windows.Forms.DataGridViewTextBoxColumn colContent;
         private System.Windows.Forms.DataGridViewTextBoxColumn colLoop;

@@ -181,8 +181,8 @@ namespace AutoTiny.Main.WinAutoForm
             // A Key of "-" adds a separator and an empty Key adds nothing. Both cases return null.
             if (text == "-")
             {
-                var itemSeperator = new ToolStripSeparator();
-                cms.Add(itemSeperator);
+                var itemSeparator = new ToolStripSeparator();
+                cms.Add(itemSeparator);
                 return null;
             }
             else if (!string.IsNullOrEmpty(text))
@@ -271,7 +271,7 @@ namespace AutoTiny.Main.WinAutoForm
             {
                 for (int i = 0; i < dgvActionFactory.RowCount; i++)
                 {
-                    string Coperation = dgvActionFactory.Rows[i].Cells["colCoperation"].Value.ToString();
+                    string Operation = dgvActionFactory.Rows[i].Cells["colOperation"].Value.ToString();
                     string Type = dgvActionFactory.Rows[i].Cells["colType"].Value.ToString();
                     // Empty content and description cells become the literal text "NULL", and
                     // empty loop counts default to 1.
@@ -286,7 +286,7 @@ namespace AutoTiny.Main.WinAutoForm
                         Order = dgvActionFactory.Rows[i].Index + 1,
                         Loop = loop,
                         ErrorLoop = errorLoop,
-                        Operation = Coperation,
+                        Operation = Operation,
                         Type = Type,
                         Content = Content,
                         Desc = Desc,
@@ -301,7 +301,7 @@ namespace AutoTiny.Main.WinAutoForm
                 // grid position. Running rows 2 and 5 gives orders 2 and 5, not 1 and 2.
                 for (int i = 0; i < dgvActionFactory.SelectedRows.Count; i++)
                 {
-                    string Coperation = dgvActionFactory.SelectedRows[i].Cells["colCoperation"].Value.ToString();
+                    string Operation = dgvActionFactory.SelectedRows[i].Cells["colOperation"].Value.ToString();
                     string Type = dgvActionFactory.SelectedRows[i].Cells["colType"].Value.ToString();
                     string Content = dgvActionFactory.SelectedRows[i].Cells["colContent"].Value == null ? "NULL" : dgvActionFactory.SelectedRows[i].Cells["colContent"].Value.ToString();
                     // Here Loop and ErrorLoop have no fallback. A null cell or a non-numeric count
@@ -316,7 +316,7 @@ namespace AutoTiny.Main.WinAutoForm
                         Order = dgvActionFactory.SelectedRows[i].Index + 1,
                         Loop = loop,
                         ErrorLoop = errorLoop,
-                        Operation = Coperation,
+                        Operation = Operation,
                         Type = Type,
                         Content = Content,
                         Desc = Desc,
@@ -399,8 +399,8 @@ namespace AutoTiny.Main.WinAutoForm
                 LoadData(true);
                 // List is filled from the full grid before the dialog opens. The case list is
                 // reloaded afterwards to show any new folder.
-                FileSave FileSave = new FileSave();
-                FileSave.ShowDialog();
+                FileSave fileSave = new FileSave();
+                fileSave.ShowDialog();
                 LoadFileList();
             }
             catch (Exception exp)
@@ -765,7 +765,7 @@ namespace AutoTiny.Main.WinAutoForm
 
         }
 
-        private void tsmlBottomMove_Click(object sender, EventArgs e)
+        private void tsmlDownMove_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1063,11 +1063,11 @@ namespace AutoTiny.Main.WinAutoForm
                         // SelectedRows[0] is treated as the bottom row of a contiguous block.
                         // Example: rows 3 to 5 selected with index 5. Row 2 is taken out, the
                         // block shifts to 2 to 4, and row 2 is reinserted at 5, below it.
-                        int downTimer = currentRowIndex - SelectedRows.Count;
+                        int aboveRowIndex = currentRowIndex - SelectedRows.Count;
                         // A negative index means the block already starts at row 0.
-                        if (downTimer < 0) return;
-                        DataGridViewRow dr = this.dgvActionFactory.Rows[downTimer];
-                        this.dgvActionFactory.Rows.RemoveAt(downTimer);
+                        if (aboveRowIndex < 0) return;
+                        DataGridViewRow dr = this.dgvActionFactory.Rows[aboveRowIndex];
+                        this.dgvActionFactory.Rows.RemoveAt(aboveRowIndex);
                         this.dgvActionFactory.Rows.Insert(currentRowIndex, dr);
                         // Reselects the block at its new indices, 4, 3 and 2 in the example.
                         for (int i = 0; i < SelectedRows.Count; i++)
@@ -1163,7 +1163,7 @@ namespace AutoTiny.Main.WinAutoForm
             return clonedRow;
         }
 
-        private void tlsDelectStep_Click(object sender, EventArgs e)
+        private void tlsDeleteStep_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1204,10 +1204,10 @@ namespace AutoTiny.Main.WinAutoForm
             isDgvAdd = !isDgvAdd;
         }
 
-        private void 颜色ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void tsmlAboutMe_Click(object sender, EventArgs e)
         {
-            AboutMe abouteMe = new AboutMe();
-            abouteMe.Show();
+            AboutMe aboutMe = new AboutMe();
+            aboutMe.Show();
         }
 
         private void tlsmVerticalPhone_Click(object sender, EventArgs e)
@@ -1264,9 +1264,9 @@ namespace AutoTiny.Main.WinAutoForm
         /// <returns>true、false</returns>
         private static bool LocalConnectionStatus()
         {
-            int I = 0;
+            int flags = 0;
             //true ：已联网
-            if (!InternetGetConnectedState(ref I, 0))
+            if (!InternetGetConnectedState(ref flags, 0))
             {
                 Console.WriteLine("LocalConnectionStatus--未连网!");
                 return false;
@@ -1275,12 +1275,12 @@ namespace AutoTiny.Main.WinAutoForm
             {
                 // Only the modem and LAN bits count as connected. Any other flag combination
                 // returns false.
-                if ((I & INTERNET_CONNECTION_MODEM) != 0)
+                if ((flags & INTERNET_CONNECTION_MODEM) != 0)
                 {
                     Console.WriteLine("LocalConnectionStatus--采用调制解调器上网。");
                     return true;
                 }
-                else if ((I & INTERNET_CONNECTION_LAN) != 0)
+                else if ((flags & INTERNET_CONNECTION_LAN) != 0)
                 {
                     Console.WriteLine("LocalConnectionStatus--采用网卡上网。");
                     return true;

@@ -23,7 +23,7 @@ namespace AutoTinyTests
         static string Row(MainForm form, int index)
         {
             var cells = form.dgvActionFactory.Rows[index].Cells;
-            return string.Join("|", new[] { "colCoperation", "colType", "colContent" }.Select(c => Convert.ToString(cells[c].Value)));
+            return string.Join("|", new[] { "colOperation", "colType", "colContent" }.Select(c => Convert.ToString(cells[c].Value)));
         }
 
         static string Contents(MainForm form)
@@ -129,7 +129,7 @@ namespace AutoTinyTests
             Ui.Click(form, "tlsStepCopy");
             Assert.Equal("1,2,2,3", Contents(form));
             Select(grid, 0, 3);
-            Ui.Click(form, "tlsDelectStep");
+            Ui.Click(form, "tlsDeleteStep");
             Assert.Equal("2,2", Contents(form));
             Ui.Click(form, "tlsAddStatus");
             Assert.Equal("插入", Ui.Get<ToolStripButton>(form, "tlsAddStatus").Text);

@@ -15,8 +15,8 @@ namespace Program
         static void Main(string[] args)
         {
             // FindWindows returns a list; with no window of that title open nothing is closed.
-            List<int> a = Desktop.FindWindows("NoteTiny");
-            if (a.Count > 0) Desktop.CloseWindow(a[0]);
+            List<int> windows = Desktop.FindWindows("NoteTiny");
+            if (windows.Count > 0) Desktop.CloseWindow(windows[0]);
             // Keeps the console open until Enter is pressed.
             Console.ReadLine();
         }

@@ -19,16 +19,16 @@ namespace ALRITRA.OpenCVTiny
         public static System.Drawing.Point FindPicPosition(string bigPic, string smallPic)
         {
             //大图  
-            String Image1Path = Path.Combine(System.Environment.CurrentDirectory, bigPic);
+            String bigPicPath = Path.Combine(System.Environment.CurrentDirectory, bigPic);
             //小图  
-            String Image2Path = Path.Combine(System.Environment.CurrentDirectory, smallPic);
+            String smallPicPath = Path.Combine(System.Environment.CurrentDirectory, smallPic);
             // Stays (0,0) when nothing matches, which is also what a real centre at the origin
             // would return.
             System.Drawing.Point point=new System.Drawing.Point();
 //Load images  
-           using (Mat srcMat = new Mat(Image1Path, ImreadModes.Color))
+           using (Mat srcMat = new Mat(bigPicPath, ImreadModes.Color))
             {
-                using (Mat tplMat = new Mat(Image2Path, ImreadModes.Color))
+                using (Mat tplMat = new Mat(smallPicPath, ImreadModes.Color))
                 {
                     //创建比较图像结果矩阵，CV_32FC1格式  
                     using (Mat resultMat = new Mat(
@@ -75,11 +75,11 @@ namespace ALRITRA.OpenCVTiny
         }
         public static void Test(string bigPic, string smallPic)
         {
-            string Image1Path = Path.Combine(System.Environment.CurrentDirectory, bigPic);
+            string bigPicPath = Path.Combine(System.Environment.CurrentDirectory, bigPic);
             //小图  
-            string Image2Path = Path.Combine(System.Environment.CurrentDirectory, smallPic);
-            Bitmap src1 = new Bitmap(Image1Path);
-            Bitmap src2 = new Bitmap(Image2Path);
+            string smallPicPath = Path.Combine(System.Environment.CurrentDirectory, smallPic);
+            Bitmap src1 = new Bitmap(bigPicPath);
+            Bitmap src2 = new Bitmap(smallPicPath);
             System.Drawing.Point point = new System.Drawing.Point();
 
             OpenCvSharp.Mat srcMat=src1.ToMat();
