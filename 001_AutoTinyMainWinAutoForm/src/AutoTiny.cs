@@ -75,7 +75,6 @@ namespace AutoTiny.Main.WinAutoForm
             HotKey.RegisterHotKey(Handle, 109, HotKey.KeyModifiers.Ctrl, Keys.Home);
             HotKey.RegisterHotKey(Handle, 110, HotKey.KeyModifiers.Ctrl, Keys.Oemtilde);
 
-            var item = tsmlCmd;
             // Each Item needs Key and Value attributes. A missing one, or a missing config file,
             // throws and stops the form load.
             XDocument doc = XDocument.Load(rootPath + "\\CmdConfig.xml");
@@ -84,16 +83,15 @@ namespace AutoTiny.Main.WinAutoForm
             {
                 var text = it.Attribute("Key").Value;
                 var value = it.Attribute("Value").Value;
-                AddContextMenu(text, value, item.DropDownItems, new EventHandler(DynamicClick));
+                AddContextMenu(text, value, tsmlCmd.DropDownItems, new EventHandler(DynamicClick));
             }
-            var item2 = tsmlMobile;
             XDocument doc2 = XDocument.Load(rootPath + "\\MoibleConfig.xml");
             var items2 = doc2.Root.XPathSelectElements("Item");
             foreach (var it in items2)
             {
                 var text = it.Attribute("Key").Value;
                 var value = it.Attribute("Value").Value;
-                AddContextMenu(text, value, item2.DropDownItems, new EventHandler(DynamicClick));
+                AddContextMenu(text, value, tsmlMobile.DropDownItems, new EventHandler(DynamicClick));
             }
         }
 
@@ -197,15 +195,15 @@ namespace AutoTiny.Main.WinAutoForm
         }
         private void DynamicClick(object sender, EventArgs e)
         {
-            var item = sender;
+            var item = (ToolStripMenuItem)sender;
             // The owner is tsmlCmd ("命令") or tsmlMobile ("手机"), which picks the icon. Tag holds
             // the Value attribute from the config file.
-            string type = ((dynamic)item).OwnerItem.Text;
+            string type = item.OwnerItem.Text;
             TinyAction action = new TinyAction();
             action.Src = type == "命令" ? (this.imagePath + "09.ico") : (this.imagePath + "phone1.ico");
             action.Operation = type;
-            action.Type = ((ToolStripMenuItem)item).Text;
-            action.Content = ((ToolStripMenuItem)item).Tag.ToString();
+            action.Type = item.Text;
+            action.Content = item.Tag.ToString();
             dgvActionFactoryAdd(action);
         }
 
@@ -530,16 +528,14 @@ namespace AutoTiny.Main.WinAutoForm
             // index is -1, so the row goes in at position 0.
             this.Invoke(new Action((() =>
             {
-                int currnRow;
                 if (isDgvAdd)
                 {
                     dgvActionFactory.Rows.Add(row);
-                    currnRow = dgvActionFactory.Rows.Count;
                 }
                 else
                 {
-                    currnRow = dgvActionFactory.CurrentRow == null ? -1 : dgvActionFactory.CurrentRow.Index;
-                    dgvActionFactory.Rows.Insert(currnRow + 1, row);
+                    int currentRowIndex = dgvActionFactory.CurrentRow == null ? -1 : dgvActionFactory.CurrentRow.Index;
+                    dgvActionFactory.Rows.Insert(currentRowIndex + 1, row);
                 }
             })));
         }
@@ -550,7 +546,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -565,7 +561,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -578,7 +574,7 @@ namespace AutoTiny.Main.WinAutoForm
         {
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Src = Environment.CurrentDirectory + @"/images/delay.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "1"
@@ -595,7 +591,7 @@ namespace AutoTiny.Main.WinAutoForm
             // saved and read back as the step's kind.
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -613,7 +609,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -628,7 +624,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -643,7 +639,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -658,7 +654,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -673,7 +669,7 @@ namespace AutoTiny.Main.WinAutoForm
             ScreenShot.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico"
@@ -686,7 +682,7 @@ namespace AutoTiny.Main.WinAutoForm
         {
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Src = Environment.CurrentDirectory + @"/images/keyboard.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "可编辑"
@@ -701,7 +697,7 @@ namespace AutoTiny.Main.WinAutoForm
             hotKeyForm.ShowDialog();
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Src = Environment.CurrentDirectory + @"/images/keyboard.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = HotKeyForm.Content
@@ -715,7 +711,7 @@ namespace AutoTiny.Main.WinAutoForm
             // scrolls down.
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Src = Environment.CurrentDirectory + @"/images/mouse.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "-2000"
@@ -728,7 +724,7 @@ namespace AutoTiny.Main.WinAutoForm
             // The default follows the 10:10:10 format given in the help text.
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Src = Environment.CurrentDirectory + @"/images/delay.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "10:10:10"
@@ -910,7 +906,7 @@ namespace AutoTiny.Main.WinAutoForm
         {
             TinyAction tiny = new TinyAction
             {
-                Operation = ((dynamic)sender).OwnerItem.Text,
+                Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Src = Environment.CurrentDirectory + @"/images/phone1.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "可编辑"
@@ -1245,7 +1241,7 @@ namespace AutoTiny.Main.WinAutoForm
             else if (!MyPing(urls, out errorCount))
             {
                 //出错的次数大于设置的次数，则认为是网络问题--比例也可自行设置
-                if (((double)errorCount / (double)urls.Length) >= 0.3)
+                if (((double)errorCount / urls.Length) >= 0.3)
                 {
                     return false;
                 }
