@@ -549,7 +549,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -564,7 +564,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -575,7 +575,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"/images/delay.ico",
+                Src = this.imagePath + "delay.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "1"
             };
@@ -594,7 +594,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             // When an image was captured, it becomes the target and Content is "NULL". Otherwise
             // Content is the picked centre as "X/Y", e.g. "640/360". The other mouse handlers
@@ -612,7 +612,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -627,7 +627,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -642,7 +642,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -657,7 +657,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -672,7 +672,7 @@ namespace AutoTiny.Main.WinAutoForm
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
                 Type = ((ToolStripMenuItem)sender).Text,
                 Pic = MouseLayout.image,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico"
+                Src = this.imagePath + "mouse.ico"
             };
             tiny.Content = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             dgvActionFactoryAdd(tiny);
@@ -683,7 +683,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"/images/keyboard.ico",
+                Src = this.imagePath + "keyboard.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "可编辑"
             };
@@ -698,7 +698,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"/images/keyboard.ico",
+                Src = this.imagePath + "keyboard.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = HotKeyForm.Content
             };
@@ -712,7 +712,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"/images/mouse.ico",
+                Src = this.imagePath + "mouse.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "-2000"
             };
@@ -725,7 +725,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"/images/delay.ico",
+                Src = this.imagePath + "delay.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "10:10:10"
             };
@@ -907,7 +907,7 @@ namespace AutoTiny.Main.WinAutoForm
             TinyAction tiny = new TinyAction
             {
                 Operation = ((ToolStripMenuItem)sender).OwnerItem.Text,
-                Src = Environment.CurrentDirectory + @"/images/phone1.ico",
+                Src = this.imagePath + "phone1.ico",
                 Type = ((ToolStripMenuItem)sender).Text,
                 Content = "可编辑"
             };
@@ -1031,7 +1031,7 @@ namespace AutoTiny.Main.WinAutoForm
                 ScreenShot = new ScreenShoot();
                 ScreenShot.ShowDialog();
                 var image = new DataGridViewImageCell();
-                image.Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(Environment.CurrentDirectory + @"/images/mouse.ico") : MouseLayout.image;
+                image.Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(this.imagePath + "mouse.ico") : MouseLayout.image;
                 var content = new DataGridViewTextBoxCell();
                 content.Value = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
                 // The new values replace those of the image and content cells, using the same
