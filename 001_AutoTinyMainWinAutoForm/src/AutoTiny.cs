@@ -1022,22 +1022,17 @@ namespace AutoTiny.Main.WinAutoForm
         {
             // Only a double click on the image column of a real row re-picks a target.
             if (e.ColumnIndex != 0 || e.RowIndex == -1) return;
-            string type = this.dgvActionFactory.Rows[e.RowIndex].Cells[1].Value.ToString();
-            string operate = this.dgvActionFactory.Rows[e.RowIndex].Cells[2].Value.ToString();
-            // Cells[1] is the operation and Cells[2] is the type. Wheel steps have no screen
-            // target.
-            if (type == "鼠标" && operate != "滚轮")
+            string operation = this.dgvActionFactory.Rows[e.RowIndex].Cells[1].Value.ToString();
+            string type = this.dgvActionFactory.Rows[e.RowIndex].Cells[2].Value.ToString();
+            // Wheel steps have no screen target.
+            if (operation == "鼠标" && type != "滚轮")
             {
                 ScreenShot = new ScreenShoot();
                 ScreenShot.ShowDialog();
-                var image = new DataGridViewImageCell();
-                image.Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(this.imagePath + "mouse.ico") : MouseLayout.image;
-                var content = new DataGridViewTextBoxCell();
-                content.Value = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
                 // The new values replace those of the image and content cells, using the same
                 // content rule as adding a mouse step.
-                dgvActionFactory.Rows[e.RowIndex].Cells[0].Value = image.Value;
-                dgvActionFactory.Rows[e.RowIndex].Cells[3].Value = content.Value;
+                dgvActionFactory.Rows[e.RowIndex].Cells[0].Value = MouseLayout.image == null ? System.Drawing.Image.FromFile(this.imagePath + "mouse.ico") : MouseLayout.image;
+                dgvActionFactory.Rows[e.RowIndex].Cells[3].Value = (MouseLayout.image == null ? string.Format("{0}/{1}", MouseLayout.CenterPoint.X, MouseLayout.CenterPoint.Y) : "NULL");
             }
         }
 

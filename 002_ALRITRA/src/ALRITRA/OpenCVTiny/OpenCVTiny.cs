@@ -80,7 +80,6 @@ namespace ALRITRA.OpenCVTiny
             string smallPicPath = Path.Combine(System.Environment.CurrentDirectory, smallPic);
             Bitmap src1 = new Bitmap(bigPicPath);
             Bitmap src2 = new Bitmap(smallPicPath);
-            System.Drawing.Point point = new System.Drawing.Point();
 
             OpenCvSharp.Mat srcMat=src1.ToMat();
             OpenCvSharp.Mat tplMat = src2.ToMat();
