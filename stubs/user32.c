@@ -4,6 +4,7 @@
  * display is posted to the registered window as WM_HOTKEY through a ClientMessage of atom
  * _SWF_PostMessageAtom, which Mono's X11 driver turns into a window message. */
 #include <X11/Xlib.h>
+#include <X11/Xatom.h>
 #include <X11/XKBlib.h>
 #include <X11/keysym.h>
 #include <X11/extensions/XTest.h>
@@ -142,13 +143,22 @@ unsigned SendInput(unsigned count, INPUT *inputs, int size)
     return sent;
 }
 
+/* A window manager frames each top-level window and lists the clients in _NET_CLIENT_LIST on
+ * the root; without one, the top-level windows are the root's children. */
 int EnumWindows(EnumWindowsProc proc, void *lparam)
 {
     Window root, parent, *children = NULL;
     unsigned n = 0;
+    Atom type;
+    int format;
+    unsigned long count, after;
     pthread_mutex_lock(&lock);
-    display();
-    XQueryTree(dpy, DefaultRootWindow(dpy), &root, &parent, &children, &n);
+    Atom clients = XInternAtom(display(), "_NET_CLIENT_LIST", False);
+    if (XGetWindowProperty(dpy, DefaultRootWindow(dpy), clients, 0, 65536, False, XA_WINDOW, &type, &format,
+                           &count, &after, (unsigned char **)&children) == Success && children)
+        n = (unsigned)count;
+    else
+        XQueryTree(dpy, DefaultRootWindow(dpy), &root, &parent, &children, &n);
     pthread_mutex_unlock(&lock);
     for (unsigned i = 0; i < n; i++)
         if (!proc((void *)children[i], lparam)) break;
